@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EasyRoads3DTerrainID : MonoBehaviour {
+
+	public string terrainid;
+
+}
