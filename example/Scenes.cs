@@ -95,6 +95,7 @@ public static class Scenes
 		GameObject main = Make("MAIN", null);
 		main.tag = "MAIN";
 		GameController game = main.AddComponent<GameController>();
+		main.AddComponent<CarsController>();
 		game.time = 60f;
 
 		game.gui = Make("gui", null);

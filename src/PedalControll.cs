@@ -25,6 +25,7 @@ public class PedalControll : MonoBehaviour {
     }
 	
     void On_ButtonDown(string buttonName){
+		if (buttonName != button.name) return;
 		if (throttle)
 		{
 			main.SendMessage("b_throttle");
@@ -36,6 +37,7 @@ public class PedalControll : MonoBehaviour {
     }
 	
     void On_ButtonUp(string buttonName){
+		if (buttonName != button.name) return;
 		main.SendMessage("b_speednull");
     }
 }

@@ -28,6 +28,7 @@ public class RearControll : MonoBehaviour {
     }
 	
     void On_ButtonUp(string buttonName){
+		if (buttonName != button.name) return;
 		m_gearInput = m_gearInput * -1;
 		if (m_gearInput == 1)
 		{
