@@ -387,6 +387,7 @@ public class AdsController : MonoBehaviour {
 	
 	void OnLevelWasLoaded (int level)
 	{
+		onVideoFinished = null;
 		TryToShowLargeBanner();
 		Log("Level loaded " + level);
 	}

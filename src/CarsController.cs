@@ -20,6 +20,7 @@ public class CarsController : MonoBehaviour {
 	{
 		throttle = true;
 		breake = false;
+		handbreake = false;
 	}
 
 	void b_breake()
@@ -32,6 +33,7 @@ public class CarsController : MonoBehaviour {
 	{
 		throttle = false;
 		breake = false;
+		handbreake = false;
 	}
 
 	void b_gearUp()

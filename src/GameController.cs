@@ -43,7 +43,7 @@ public class GameController : MonoBehaviour {
 			myTimerInt = Mathf.RoundToInt(myTimer);
 			timeMesh.text = "time:" + myTimerInt + "s";
 		}
-		else if (myTimer<=0)
+		else if (myTimer<=0 && !done)
 		{
 			Failed();
 		}
@@ -131,7 +131,8 @@ public class GameController : MonoBehaviour {
 		timeBonus.text = "" + bonus;
 
 		string medalname = Application.loadedLevelName + "medal";
-		PlayerPrefs.SetInt(medalname, resultMedal);
+		if (resultMedal > PlayerPrefs.GetInt(medalname))
+			PlayerPrefs.SetInt(medalname, resultMedal);
 		
 		int resultCash = resultMedal*100 + bonus*10;
 

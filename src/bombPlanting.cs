@@ -81,6 +81,11 @@ public class bombPlanting : MonoBehaviour {
 	}
 
 	void On_DragEnd(Gesture gesture){
+		if (!bomb)
+		{
+			return;
+		}
+
 		SetBomb();
 	}
 
@@ -96,6 +101,7 @@ public class bombPlanting : MonoBehaviour {
 	{
 		ChechDargHelper(false);
 		bomb.SendMessage("DonePlanting");
+		bomb = null;
 		bombs.Remove(bombs[0]);
 		if (bombs.Count<=0)
 		{

@@ -24,6 +24,8 @@ public class AdsTests : Play
 		string paid = Do("tap GetMoney");
 		Assert.Contains(" Truck1\ntexts | Cash=15000 | Truck1=$15000 / $1000\n", paid);
 		Assert.Equal(15000, PlayerPrefs.GetInt("Cash"));
+		Do("tap PrewCar", "tap Truck0", "wait 31");
+		Assert.Equal(15000, PlayerPrefs.GetInt("Cash"));
 	}
 
 	[Fact]

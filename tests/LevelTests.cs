@@ -21,6 +21,8 @@ public class LevelTests : Play
 		Assert.Contains("Bomb0(Clone) at (5.0, ", first);
 		Assert.Contains("Bomb1(Clone) at (0.0, 10.0, 0.0)", first);
 		Assert.Contains("buttons: Start\n", Do("drag 0 0 -5 -8"));
+		Assert.Contains("Bomb1(Clone) at (-5.0, ", Do("drag 0 0 3 3"));
+		Assert.DoesNotContain("Exception", log.ToString());
 		Assert.Contains("buttons: Pause Brake Throttle Rear[back]\n", Do("tap Start"));
 	}
 
