@@ -75,9 +75,6 @@ public class bombPlanting : MonoBehaviour {
 
 		Vector3 position = gesture.GetTouchToWordlPoint(10.0f,camera);
 		bomb.transform.position = position - deltaPosition;
-
-		float angle = 0f;
-		angle = gesture.GetSwipeOrDragAngle();
 	}
 
 	void On_DragEnd(Gesture gesture){

@@ -1,21 +1,14 @@
 // Replacement for the Easy Touch asset (EasyTouch, Gesture, EasyButton), not the asset itself: only the members
 // that the game and the example call.
-using System;
 using UnityEngine;
 
 public class Gesture
 {
 	public Vector3 position;
-	public Vector3 deltaPosition;
 
 	public Vector3 GetTouchToWordlPoint(float z, Camera cam)
 	{
 		return cam.ScreenToWorldPoint(new Vector3(position.x, position.y, z));
-	}
-
-	public float GetSwipeOrDragAngle()
-	{
-		return (float)(Math.Atan2(deltaPosition.y, deltaPosition.x) * 180.0 / Math.PI);
 	}
 }
 
@@ -44,7 +37,7 @@ public class EasyTouch : MonoBehaviour
 				On_DragStart(new Gesture { position = last });
 			dragging = true;
 			if (On_Drag != null)
-				On_Drag(new Gesture { position = position, deltaPosition = position - last });
+				On_Drag(new Gesture { position = position });
 		}
 		down = true;
 		last = position;
