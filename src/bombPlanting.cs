@@ -15,7 +15,7 @@ public class bombPlanting : MonoBehaviour {
 
 	private bool canSpawn;
 
-	private void ChechDargHelper(bool on)
+	private void CheckDragHelper(bool on)
 	{
 		if (Draghelper==null)
 			return;
@@ -33,7 +33,7 @@ public class bombPlanting : MonoBehaviour {
 
 		InitBomb();
 
-		ChechDargHelper(true);
+		CheckDragHelper(true);
 	}
 
 	void OnEnable (){
@@ -96,7 +96,7 @@ public class bombPlanting : MonoBehaviour {
 
 	void SetBomb()
 	{
-		ChechDargHelper(false);
+		CheckDragHelper(false);
 		bomb.SendMessage("DonePlanting");
 		bomb = null;
 		bombs.Remove(bombs[0]);
