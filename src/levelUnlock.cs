@@ -4,26 +4,26 @@ public class levelUnlock : MonoBehaviour {
 
 	public int level;
 	public int needLevel;
-	private bool enabled;
+	private bool locked;
 	private EasyButton button;
 
 	void OnEnable () {
 		button = gameObject.GetComponent<EasyButton>();
-		enabled = false;
+		locked = false;
 		Debug.Log("Here");
 		string levelName = "level" + needLevel;
 		int openLevel = PlayerPrefs.GetInt(levelName);
 		if (openLevel==1)
 		{
-			enabled = false;
+			locked = false;
 		}
 		else
 		{
-			enabled = true;
+			locked = true;
 		}
  		if (level==0)
 		{
-			enabled = false;
+			locked = false;
 		}
 	}
 
@@ -33,6 +33,6 @@ public class levelUnlock : MonoBehaviour {
 	}
 
 	void Update () {
-		button.isActivated = enabled;
+		button.isActivated = locked;
 	}
 }
