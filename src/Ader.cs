@@ -4,7 +4,7 @@ public class Ader : MonoBehaviour {
 
 	private float timer;
 	public float adTime = 30f;
-	private int t = 3;
+	private int mixedShown = 3;
 
 	// Use this for initialization
 	void Start () {
@@ -15,15 +15,15 @@ public class Ader : MonoBehaviour {
 	void Update () {
 		if (timer <= 0)
 		{
-			if (t<3)
+			if (mixedShown<3)
 			{
 				AdsController.Instance().TryToShowMixedBanner();
-				t++;
+				mixedShown++;
 			}
 			else
 			{
 				AdsController.Instance().TryToShowVideoBanner();
-				t=0;
+				mixedShown=0;
 			}
 			timer = adTime;
 		}
